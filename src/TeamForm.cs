@@ -85,10 +85,9 @@ namespace CreationMaster
 
         private void listViewTeamPlayers_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (listViewTeamPlayers.SelectedItems.Count <= 0)
-                return;
-            TeamPlayer teamPlayer 
-                = (TeamPlayer)listViewTeamPlayers.SelectedItems[0].Tag;
+            TeamPlayer teamPlayer = null;
+            if (listViewTeamPlayers.SelectedItems.Count > 0)
+                teamPlayer = (TeamPlayer)listViewTeamPlayers.SelectedItems[0].Tag;
             if (m_CurrentTeamPlayer == teamPlayer)
                 return;
             // Disable the jersey number handler while the combo is refilled, so setting

@@ -73,6 +73,10 @@ public class TeamPageTests : IDisposable
 		TeamPlayer rossi = (TeamPlayer)T(1).Roster[0];
 		Assert.Equal("12 2031 2020", rossi.m_jerseynumber + " " + rossi.Player.contractvaliduntil + " " + rossi.Player.joindate.Year);
 		Assert.Equal("2031 12", Roster.Items[0].SubItems[2].Text + " " + Roster.Items[0].SubItems[5].Text);
+		Roster.Items[0].Selected = false;
+		F<NumericUpDown>("numericRosterYear").Value = 2032;
+		Assert.Equal(2031, rossi.Player.contractvaliduntil);
+		Assert.Empty(F<ComboBox>("comboRosterNumber").Items);
 	}
 
 	[Fact]
