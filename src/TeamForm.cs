@@ -77,7 +77,7 @@ namespace CreationMaster
             TeamPlayer teamPlayer = (TeamPlayer)listViewTeamPlayers.SelectedItems[0].Tag;
             if (teamPlayer == null)
                 return;
-            Player player = (Player)teamPlayer.Player;
+            Player player = teamPlayer.Player;
             if (player != null)
                 MainForm.CM.JumpTo(player);
 
@@ -110,7 +110,7 @@ namespace CreationMaster
                 m_Locked = true;
 
                 labelRosterName.Text = m_CurrentTeamPlayer.Player.Name;
-                numericRosterYear.Value = (decimal)m_CurrentTeamPlayer.Player.contractvaliduntil;
+                numericRosterYear.Value = m_CurrentTeamPlayer.Player.contractvaliduntil;
                 // Year 1 means an unset DateTime; it is replaced with a default so the date picker
                 // gets a usable value.
                 if (m_CurrentTeamPlayer.Player.joindate.Year == 1)
@@ -176,7 +176,7 @@ namespace CreationMaster
                 m_CurrentTeamPlayer.Player.contractvaliduntil = m_CurrentTeamPlayer.Player.joindate.Year + 1;
             m_CurrentTeamPlayer.Player.PreviousTeam = m_CurrentTeam;
             InitListViewTeamPlayers(m_CurrentTeam.Roster);
-            InitListViewPlayersAvailable(m_CurrentAvailableTeam, (Country)null, false);
+            InitListViewPlayersAvailable(m_CurrentAvailableTeam, null, false);
             EnableRosterButtons();
             InitVisualFormation(m_CurrentTeam.Roster);
         }
@@ -194,8 +194,7 @@ namespace CreationMaster
                 // Team sets the source team; any other filter leaves it null.
                 if (obj.GetType().Name == "Team")
                 {
-                    Team team = (Team)obj;
-                    m_CurrentAvailableTeam = team;
+                    m_CurrentAvailableTeam = (Team)obj;
 
                 }
             }
@@ -250,7 +249,7 @@ namespace CreationMaster
             // The ball type is the id later looked up in FifaEnvironment.Balls when the label is
             // double-clicked.
             m_CurrentTeam.balltype = (int)numericBall.Value;
-            pictureBall.BackgroundImage = (Image)Ball.GetBallPicture(m_CurrentTeam.balltype);
+            pictureBall.BackgroundImage = Ball.GetBallPicture(m_CurrentTeam.balltype);
         }
 
         private void labelTeamCountry_DoubleClick(object sender, System.EventArgs e)
@@ -296,7 +295,7 @@ namespace CreationMaster
             m_CurrentTeamPlayer.m_jerseynumber = number;
             // Column 5 shows the jersey number padded to two characters; it assumes a roster row
             // is still selected.
-            listViewTeamPlayers.SelectedItems[0].SubItems[5].Text = FifaUtil.PadBlanks(str.ToString(), 2);
+            listViewTeamPlayers.SelectedItems[0].SubItems[5].Text = FifaUtil.PadBlanks(str, 2);
             m_ChangeNumberFlag = true;        }
 
         private void numericRosterYear_ValueChanged(object sender, System.EventArgs e)
