@@ -13,9 +13,9 @@ namespace CreationMaster
             // The loaning club is the selected source team, or else the first non-national team
             // the player plays for. National teams are skipped so a call-up is never undone by a
             // loan.
-            Team saveTeam = null;
+            Team lenderTeam = null;
             if (m_CurrentAvailableTeam != null)
-                saveTeam = m_CurrentAvailableTeam;
+                lenderTeam = m_CurrentAvailableTeam;
             else
             {
                 for (int i = 0; i < m_CurrentAvailablePlayer.m_PlayingForTeams.Count; i++)
@@ -23,17 +23,17 @@ namespace CreationMaster
                     Team t = (Team)m_CurrentAvailablePlayer.m_PlayingForTeams[i];
                     if (t.NationalTeam == false)
                     {
-                        saveTeam = t;
+                        lenderTeam = t;
                         break;
                     }
                 }
             }
             //detach player from selected club
-            if (saveTeam != null)
+            if (lenderTeam != null)
             {
                 // Detach before adding, so the player is never on both club rosters at once. If no
                 // club is found the loan is still recorded with a null lender.
-                saveTeam.RemoveTeamPlayer(m_CurrentAvailablePlayer);
+                lenderTeam.RemoveTeamPlayer(m_CurrentAvailablePlayer);
             }
 
             TeamPlayer teamPlayer = m_CurrentTeam.AddTeamPlayer(m_CurrentAvailablePlayer);
@@ -41,7 +41,7 @@ namespace CreationMaster
             // A loan runs 364 days from the preset join date, e.g. joining on 1 July ends on 30
             // June of the next year.
             m_CurrentAvailablePlayer.loandateend = m_CurrentAvailablePlayer.joindate.AddDays(364);
-            m_CurrentAvailablePlayer.TeamLoanedFrom = saveTeam;
+            m_CurrentAvailablePlayer.TeamLoanedFrom = lenderTeam;
             m_CurrentAvailablePlayer.IsLoaned = true;
             InitListViewTeamPlayers(m_CurrentTeam.Roster, teamPlayer);
             InitVisualFormation(m_CurrentTeam.Roster);
