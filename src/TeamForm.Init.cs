@@ -65,14 +65,14 @@ namespace CreationMaster
 			// The first eleven by jersey number, a row a role from the goalkeeper at the bottom.
 			panelFormation.Controls.Clear();
 			TeamPlayer[] eleven = roster.Cast<TeamPlayer>().OrderBy(t => t.m_jerseynumber).Take(11).ToArray();
-			for (int role = 0; role < 4; role++)
+			for (int role = 0; role < Player.Roles.Length; role++)
 			{
 				TeamPlayer[] row = eleven.Where(t => t.Player.role == role).ToArray();
 				for (int i = 0; i < row.Length; i++)
 					panelFormation.Controls.Add(new Label { AutoSize = true,
 						Text = row[i].m_jerseynumber + " " + row[i].Player.Name,
 						Left = (i + 1) * panelFormation.Width / (row.Length + 1) - 40,
-						Top = (3 - role) * panelFormation.Height / 4 + 20 });
+						Top = (Player.Roles.Length - 1 - role) * panelFormation.Height / Player.Roles.Length + 20 });
 			}
 		}
 
